@@ -19,7 +19,7 @@ public class GoogleAds : MonoBehaviour
     public UnityEvent OnRewardBasedVideoLeftApplication;
 
     public static RewardBasedVideoAd mRewardedBasedVideo;
-    private bool rewardBasedEventHandlersSet;
+    private static bool rewardBasedEventHandlersSet;
     private AdRequest m_request;
     private bool is_Close_mInterstitialAd;
 
