@@ -14,9 +14,10 @@ public sealed class Game
     readonly StringWriter output = new StringWriter();
     public readonly string dir;
 
-    public Game(string lang = "en_US", string saveDir = null)
+    public Game(string lang = "en_US", string saveDir = null, int seed = 0)
     {
         ResetStatics();
+        if (seed != 0) typeof(UnityEngine.Random).GetField("rng", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, new System.Random(seed));
         dir = saveDir ?? Directory.CreateTempSubdirectory().FullName;
         Environment.SetEnvironmentVariable("PERSISTENT_DATA_PATH", dir);
         Environment.SetEnvironmentVariable("LANG", lang);
