@@ -5,17 +5,10 @@ using Xunit;
 // The room: care, life, free life, the shop.
 public class CareTests
 {
-    static Game Room()
-    {
-        Game game = new Game();
-        game.Run("wait 3");
-        return game;
-    }
-
     [Fact]
     public void FoodTakesFiveLifeAndLowersHungerWhileTheCellEats()
     {
-        Game game = Room();
+        Game game = Game.Room();
         GamePlayMgr.day_Hungry = 120;
         game.Run("call ActionMgr.FoodBtnPress", "wait 1");
         Assert.Equal("95 / 20", game.Label("_lifeText"));
@@ -29,7 +22,7 @@ public class CareTests
     [Fact]
     public void EachCareIsOnceADay()
     {
-        Game game = Room();
+        Game game = Game.Room();
         game.Run("call ActionMgr.SleepBtnPress", "wait 4", "call ActionMgr.SleepBtnPress", "wait 4");
         Assert.Equal(95, GM.data_Life);
         game.Run("call ActionMgr.DayEndBtnPress", "wait 2", "call ActionMgr.SleepBtnPress", "wait 4");
@@ -39,7 +32,7 @@ public class CareTests
     [Fact]
     public void TooLittleLifeOpensTheLifePopup()
     {
-        Game game = Room();
+        Game game = Game.Room();
         GM.data_Life = 6;
         game.Run("call ActionMgr.OuterBtnPress", "wait 2", "call ActionMgr.GymBtn", "wait 1");
         Assert.Contains("_lifeChargePop", game.Run("show"));
@@ -55,7 +48,7 @@ public class CareTests
     [Fact]
     public void RestThroughAVideoLowersHungerStressAndDirt()
     {
-        Game game = Room();
+        Game game = Game.Room();
         GamePlayMgr.day_Hungry = GamePlayMgr.day_Stress = GamePlayMgr.day_Dirty = 100;
         game.Run("call ActionMgr.RestBtnPress", "wait 3.5");
         Assert.Equal(100, GM.data_Life);
@@ -66,7 +59,7 @@ public class CareTests
     [Fact]
     public void LifeComesBackOneEach180SecondsUpTo20()
     {
-        Game game = Room();
+        Game game = Game.Room();
         GM.data_Life = 12;
         game.Run("call ActionMgr.FoodBtnPress", "wait 1");
         Assert.Equal(8, GM.data_Life);
@@ -86,7 +79,7 @@ public class CareTests
     [Fact]
     public void FreeLifeGivesFiveThroughAVideo()
     {
-        Game game = Room();
+        Game game = Game.Room();
         game.Run("call GamePlayMgr.FreeLifeBtn", "wait 0.1");
         Assert.Equal("105 / 20", game.Label("_lifeText"));
     }
@@ -94,7 +87,7 @@ public class CareTests
     [Fact]
     public void TheStoreAnswersUnpaidAndNothingIsGranted()
     {
-        Game game = Room();
+        Game game = Game.Room();
         game.Run("call GamePlayMgr.ChargeBtn", "wait 0.1");
         Assert.Contains("_ChargePop", game.Run("show"));
         game.Run("call GamePlayMgr.BuyCash_1", "call GamePlayMgr.BuyCash_2", "call GamePlayMgr.BuyCash_3", "call GamePlayMgr.BuyCash_4", "wait 0.1");

@@ -6,8 +6,7 @@ public class DataTests
     [Fact]
     public void TheStartFillsEventsEndingsAndRoomItemsFromTheShippedFiles()
     {
-        Game game = new Game();
-        game.Run("wait 3");
+        Game.Room();
         for (int type = 1; type <= 4; type++) Assert.True(GM.EventDB.Values.Count(e => e.TYPE == type) >= 5);
         Assert.Contains(GM.EndDB.Values, e => e.POWER == 0 && e.CHARM == 0 && e.INT == 0 && e.GAMSU == 0);
         Assert.Equal(new[] { 3, 3 }, new[] { GM.HouseItemDB[10].TYPE, GM.HouseItemDB[18].TYPE });
@@ -29,8 +28,7 @@ public class DataTests
     [InlineData("fr_FR", 12, "day")]
     public void TheSystemLanguagePicksTheTexts(string lang, int languageNum, string day)
     {
-        Game game = new Game(lang);
-        game.Run("wait 3");
+        Game.Room(lang);
         Assert.Equal(languageNum, GM.languageNum);
         Assert.Equal(day, Localization.Get("day"));
         Assert.Equal("nokey", Localization.Get("nokey"));

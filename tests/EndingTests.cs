@@ -4,13 +4,6 @@ using Xunit;
 // The ending, the album and the room's decoration.
 public class EndingTests
 {
-    static Game Room()
-    {
-        Game game = new Game();
-        game.Run("wait 3");
-        return game;
-    }
-
     static void PlayEnding(Game game)
     {
         GM.data_Day = 0;
@@ -24,7 +17,7 @@ public class EndingTests
     [InlineData("AdsRestartBtn", 2)]
     public void AtDay0AnEndingAndABoxItemThenTheNextGeneration(string restart, int divisor)
     {
-        Game game = Room();
+        Game game = Game.Room();
         GM.data_Power = 300; GM.data_Charm = 30; GM.data_Int = 60; GM.data_Gamsu = 9;
         PlayEnding(game);
         Assert.Contains("scene 5", game.Output);
@@ -50,7 +43,7 @@ public class EndingTests
     [Fact]
     public void TheEndingIsOneTheStatsReachAnUnseenOneFirst()
     {
-        Game game = Room();
+        Game game = Game.Room();
         GM.data_Power = 300;
         GM.EndDB[0].AMOUNT = 1;
         PlayEnding(game);
@@ -65,7 +58,7 @@ public class EndingTests
     [Fact]
     public void TheAlbumShowsSeenEndingsAndTheirRewardOnce()
     {
-        Game game = Room();
+        Game game = Game.Room();
         GM.EndDB[1].AMOUNT = 1;
         game.Run("call GamePlayMgr.AlbumBtn", "wait 0.1");
         string show = game.Run("show");
@@ -84,7 +77,7 @@ public class EndingTests
     [Fact]
     public void APhotoHangsOnlyWhenAPhotoFrameIsInUse()
     {
-        Game game = Room();
+        Game game = Game.Room();
         GM.EndDB[1].AMOUNT = 1;
         game.Run("call GamePlayMgr.AlbumBtn", "wait 0.1", "call EndObjMgr[1].OnClick", "wait 0.1");
         GM.HouseItemDB[2].USE = 0;
@@ -100,7 +93,7 @@ public class EndingTests
     [Fact]
     public void OneItemOfATypeIsInUseAndItsPictureIsTheRooms()
     {
-        Game game = Room();
+        Game game = Game.Room();
         Assert.Contains("_bg1 = room1_1", game.Run("show"));
         game.Run("call BgMgr.HouseBtnPrees");
         string show = game.Run("show");

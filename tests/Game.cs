@@ -38,6 +38,14 @@ public sealed class Game
             field.SetValue(null, value == null || value is string || value.GetType().IsValueType ? value : Activator.CreateInstance(value.GetType(), true));
     }
 
+    // A start that has reached the room.
+    public static Game Room(string lang = "en_US", string saveDir = null, int seed = 0)
+    {
+        Game game = new Game(lang, saveDir, seed);
+        game.Run("wait 3");
+        return game;
+    }
+
     // Runs commands as typed at the start; returns what they printed.
     public string Run(params string[] commands)
     {

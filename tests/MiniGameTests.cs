@@ -5,17 +5,10 @@ using Xunit;
 // The minigames at day 21: the card game and the block game.
 public class MiniGameTests
 {
-    static Game Room()
-    {
-        Game game = new Game();
-        game.Run("wait 3");
-        return game;
-    }
-
     [Fact]
     public void TheCardGameCountsPairsAndGivesFiveSensibilityEach()
     {
-        Game game = Room();
+        Game game = Game.Room();
         GM.data_Day = 21;
         game.Run("wait 0.1");
         Assert.Contains("_minegamePopObj", game.Run("show"));
@@ -56,7 +49,7 @@ public class MiniGameTests
     [Fact]
     public void TheBlockGameBreaksMatchingBlocksAndLocksOnAWrongPress()
     {
-        Game game = Room();
+        Game game = Game.Room();
         game.Run("call GamePlayMgr.CharmMiniGame", "wait 8");
         Assert.Equal(100, CharmMiniGameMgr.BlockObjList.Count);
         game.Run("call CharmMiniGameMgr.Btn" + (Last() + 1) + "Press");

@@ -9,17 +9,10 @@ using Xunit;
 // Options, language, sound, Escape, quitting and saving.
 public class OptionTests
 {
-    static Game Room(string lang = "en_US", string dir = null)
-    {
-        Game game = new Game(lang, dir);
-        game.Run("wait 3");
-        return game;
-    }
-
     [Fact]
     public void SoundOffSilencesMusicAndEffectsUntilSoundOn()
     {
-        Game game = Room();
+        Game game = Game.Room();
         string off = game.Run("call GamePlayMgr.OptionPopOpen", "call GamePlayMgr.SoundOffBtn", "call GamePlayMgr.OptionPopClose",
             "call ActionMgr.OuterBtnPress", "wait 2", "call ActionMgr.EnterBtnPress", "wait 2");
         Assert.DoesNotContain("sound:", off);
@@ -31,7 +24,7 @@ public class OptionTests
     [Fact]
     public void AChosenLanguageRetextsTheLabelsAndIsKept()
     {
-        Game game = Room();
+        Game game = Game.Room();
         game.Run("call BgMgr.HouseBtnPrees", "call HouseItemMgr[0].UseBtnPress", "wait 0.1");
         Assert.Equal("Already in use.", game.Label("_alretTextObj"));
         game.Run("call BgMgr.CloseBtnPress", "call GamePlayMgr.OptionPopOpen", "call GamePlayMgr.LangPopOpen", "call GamePlayMgr.Language_ko_Btn");
@@ -40,7 +33,7 @@ public class OptionTests
         Assert.Equal("이미 사용중입니다.", game.Label("_alretTextObj"));
         game.Quit();
 
-        Room("en_US", game.dir);
+        Game.Room("en_US", game.dir);
         Assert.Equal("Values_kr", Localization.language);
         Assert.Equal("일째", Localization.Get("day"));
     }
@@ -56,7 +49,7 @@ public class OptionTests
     [InlineData("_endDetailPopObj", "_albumPanObj", "AlbumBtn", "EndObjMgr.OnClick")]
     public void EscapeClosesTheOpenPopup(string popup, string stays, params string[] opens)
     {
-        Game game = Room();
+        Game game = Game.Room();
         foreach (string open in opens) game.Run("call " + (open.Contains('.') ? open : "GamePlayMgr." + open), "wait 0.1");
         Assert.Contains(popup, game.Run("show").Split('\n'));
         string[] after = game.Run("key Escape", "show").Split('\n');
@@ -68,7 +61,7 @@ public class OptionTests
     [Fact]
     public void EscapeInTheRoomAsksToQuit()
     {
-        Game game = Room();
+        Game game = Game.Room();
         Assert.Contains("_QuitPop", game.Run("key Escape", "show").Split('\n'));
         Assert.DoesNotContain("_QuitPop", game.Run("call GM.QuitNo", "show").Split('\n'));
         Assert.Contains("_QuitPop", game.Run("key Escape", "show").Split('\n'));
@@ -79,7 +72,7 @@ public class OptionTests
     [Fact]
     public void SupportMailAndTheDigCatLinkOpenTheirUrls()
     {
-        Game game = Room();
+        Game game = Game.Room();
         string mail = game.Run("call GamePlayMgr.SupportBtn");
         Assert.Contains("open: mailto:support@studio.example?subject=ThisCell2%20Bug%20Report%20%2F%20etc&body=Please%20fill%20in%20the%20information%20here.%0A", mail);
         Assert.Contains("Game%20Version%20%3A%20Ver%201.0.4", mail);
@@ -89,8 +82,8 @@ public class OptionTests
     [Fact]
     public void ASecondStartComesBackAsTheFirstLeftIt()
     {
-        Game game = new Game(seed: 3);
-        game.Run("wait 3", "call ActionMgr.OuterBtnPress", "wait 2", "call ActionMgr.GymBtn", "wait 30", "call ActionMgr.DayEndBtnPress", "wait 2");
+        Game game = Game.Room(seed: 3);
+        game.Run("call ActionMgr.OuterBtnPress", "wait 2", "call ActionMgr.GymBtn", "wait 30", "call ActionMgr.DayEndBtnPress", "wait 2");
         GM.EndDB[1].AMOUNT = 1;
         GM.HouseItemDB[8].AMOUNT = 1;
         game.Run("call GamePlayMgr.AlbumBtn", "wait 0.1", "call EndObjMgr[1].BtnPress", "call AlbumMgr.CloseBtnPress",
@@ -98,7 +91,7 @@ public class OptionTests
         int[] stats = { GM.data_Day, GM.data_Life, GM.data_Power, GM.data_Charm, GamePlayMgr.day_Hungry };
         game.Quit();
 
-        Game again = Room("en_US", game.dir);
+        Game again = Game.Room("en_US", game.dir);
         Assert.Equal(stats, new[] { GM.data_Day, GM.data_Life, GM.data_Power, GM.data_Charm, GamePlayMgr.day_Hungry });
         Assert.False(GM.soundOnChk);
         Assert.Equal(new[] { 1, 1 }, new[] { GM.EndDB[1].AMOUNT, GM.EndDB[1].EVT });
@@ -108,7 +101,7 @@ public class OptionTests
     [Fact]
     public void TheTimeAwayCountsTowardLife()
     {
-        Game game = Room();
+        Game game = Game.Room();
         GM.data_Life = 15;
         game.Run("call ActionMgr.FoodBtnPress", "wait 4");
         Assert.Equal(11, GM.data_Life);
@@ -124,7 +117,7 @@ public class OptionTests
         prefs["TimeData"] = Convert.ToBase64String(ms.ToArray());
         File.WriteAllText(file, JsonSerializer.Serialize(prefs));
 
-        Room("en_US", game.dir);
+        Game.Room("en_US", game.dir);
         Assert.Equal(14, GM.data_Life);
     }
 }

@@ -8,8 +8,8 @@ public class OutingTests
 
     static Game Outside(int seed)
     {
-        Game game = new Game(seed: seed);
-        game.Run("wait 3", "call ActionMgr.OuterBtnPress", "wait 2");
+        Game game = Game.Room(seed: seed);
+        game.Run("call ActionMgr.OuterBtnPress", "wait 2");
         return game;
     }
 
