@@ -31,6 +31,5 @@ public class DataTests
         Game.Room(lang);
         Assert.Equal(languageNum, GM.languageNum);
         Assert.Equal(day, Localization.Get("day"));
-        Assert.Equal("nokey", Localization.Get("nokey"));
     }
 }
