@@ -76,9 +76,8 @@ public static class Scenes
         return c;
     }
 
-    static Component Off(Component c, params string[] fields)
+    static void Off(Component c, params string[] fields)
     {
         foreach (string field in fields) ((GameObject)c.GetType().GetField(field).GetValue(c)).SetActive(false);
-        return c;
     }
 }
