@@ -73,6 +73,10 @@ public class CareTests
         game.Run("wait 400");
         Assert.Equal(20, GM.data_Life);
         Assert.Equal("Full", game.Label("_timeText"));
+        game.Quit();
+
+        Game.Room("en_US", game.dir);
+        Assert.Equal(20, GM.data_Life);
     }
 
     [Fact]

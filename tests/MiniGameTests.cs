@@ -61,7 +61,10 @@ public class MiniGameTests
         game.Run("wait 1.5", "call CharmMiniGameMgr.Btn" + (Last() + 1) + "Press");
         Assert.Equal(98, CharmMiniGameMgr.BlockObjList.Count);
 
-        game.Run("wait 30");
+        game.Run("wait 28", "call CharmMiniGameMgr.Btn" + (Last() + 1) + "Press");
+        Assert.Equal("00 : 00", game.Label("_timerText"));
+        Assert.Equal(98, CharmMiniGameMgr.BlockObjList.Count);
+        game.Run("wait 2");
         Assert.Equal("+ 2", game.Label("_resultPopDapSu"));
         game.Run("wait 5", "call CharmMiniGameMgr.ResultPopClose", "wait 2");
         Assert.Equal("2", game.Label("_CharmText"));

@@ -107,17 +107,30 @@ public class OptionTests
         Assert.Equal(11, GM.data_Life);
         game.Quit();
 
-        string file = Path.Combine(game.dir, "PlayerPrefs.json");
-        Dictionary<string, string> prefs = JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(file));
-        BinaryFormatter bf = new BinaryFormatter();
-        SaveInfo info = (SaveInfo)bf.Deserialize(new MemoryStream(Convert.FromBase64String(prefs["TimeData"])));
-        info.save_lastPlayTime = info.save_lastPlayTime.AddSeconds(-600);
-        MemoryStream ms = new MemoryStream();
-        bf.Serialize(ms, info);
-        prefs["TimeData"] = Convert.ToBase64String(ms.ToArray());
-        File.WriteAllText(file, JsonSerializer.Serialize(prefs));
+        void Away(int seconds)
+        {
+            string file = Path.Combine(game.dir, "PlayerPrefs.json");
+            Dictionary<string, string> prefs = JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(file));
+            BinaryFormatter bf = new BinaryFormatter();
+            SaveInfo info = (SaveInfo)bf.Deserialize(new MemoryStream(Convert.FromBase64String(prefs["TimeData"])));
+            info.save_lastPlayTime = info.save_lastPlayTime.AddSeconds(-seconds);
+            MemoryStream ms = new MemoryStream();
+            bf.Serialize(ms, info);
+            prefs["TimeData"] = Convert.ToBase64String(ms.ToArray());
+            File.WriteAllText(file, JsonSerializer.Serialize(prefs));
+        }
 
+        Away(600);
         Game.Room("en_US", game.dir);
         Assert.Equal(14, GM.data_Life);
+        Program.Quit();
+
+        // Full again while away: the start keeps it.
+        Away(1800);
+        Game.Room("en_US", game.dir);
+        Assert.Equal(20, GM.data_Life);
+        Program.Quit();
+        Game.Room("en_US", game.dir);
+        Assert.Equal(20, GM.data_Life);
     }
 }

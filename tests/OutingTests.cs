@@ -13,6 +13,12 @@ public class OutingTests
         return game;
     }
 
+    // What the chat's "... up" lines add up to for one stat.
+    static int Shown(string[] chat, string name)
+    {
+        return chat.Where(l => l.EndsWith(" up")).Sum(l => int.Parse(l.Substring(l.IndexOf(name) + name.Length).Split(' ')[0]));
+    }
+
     [Fact]
     public void AGymOutingGoesSevenDaysRaisingPowerAndCharm()
     {
@@ -22,6 +28,7 @@ public class OutingTests
         Assert.Equal(new[] { "1 day", "2 day", "3 day", "4 day", "5 day", "6 day", "7 day" }, chat.Where(l => l.EndsWith(" day")));
         Assert.Equal(7, chat.Count(l => l.StartsWith("Power ") && l.Contains(" Charm ") && l.EndsWith(" up")));
         Assert.True(GM.data_Power > 0 && GM.data_Charm > 0 && GM.data_Int == 0 && GM.data_Gamsu == 0);
+        Assert.Equal(new[] { GM.data_Power, GM.data_Charm }, new[] { Shown(chat, "Power "), Shown(chat, "Charm ") });
         Assert.Equal("42", game.Label("_dayText"));
         Assert.Equal("93 / 20", game.Label("_lifeText"));
         Assert.Contains("_dayEndBtn", game.Run("show"));
@@ -38,10 +45,11 @@ public class OutingTests
     {
         Game game = Outside(NoEvent);
         game.Run("call ActionMgr." + button, "wait 30");
-        Assert.Equal(7, game.Chat().Count(l => l.StartsWith(first) && l.Contains(" " + second)));
+        string[] chat = game.Chat();
+        Assert.Equal(7, chat.Count(l => l.StartsWith(first) && l.Contains(" " + second)));
         int[] stats = { GM.data_Power, GM.data_Int, GM.data_Charm, GM.data_Gamsu };
         string[] names = { "Power ", "Intellect ", "Charm ", "Sensibility " };
-        for (int i = 0; i < 4; i++) Assert.Equal(names[i] == first || names[i] == second, stats[i] > 0);
+        for (int i = 0; i < 4; i++) Assert.Equal(names[i] == first || names[i] == second ? Shown(chat, names[i]) : 0, stats[i]);
     }
 
     [Fact]

@@ -226,7 +226,7 @@ public class GamePlayMgr : MonoBehaviour
 					{
 						GM.data_Power += 1;
 						GM.data_Charm += 1;
-						day_Power += 2;
+						day_Power += 1;
 						day_Charm += 1;
 						day_Hungry += 2;
 						day_Stress -= 1;
@@ -236,7 +236,7 @@ public class GamePlayMgr : MonoBehaviour
 						GM.data_Power += 2;
 						GM.data_Charm += 2;
 						day_Power += 2;
-						day_Charm += 1;
+						day_Charm += 2;
 						day_Hungry += 3;
 						day_Stress -= 2;
 					}
@@ -285,7 +285,7 @@ public class GamePlayMgr : MonoBehaviour
 					{
 						GM.data_Int += 1;
 						GM.data_Gamsu += 1;
-						day_Int += 2;
+						day_Int += 1;
 						day_Gamsu += 1;
 						day_Stress += 2;
 						day_Dirty -= 1;
@@ -295,7 +295,7 @@ public class GamePlayMgr : MonoBehaviour
 						GM.data_Int += 2;
 						GM.data_Gamsu += 2;
 						day_Int += 2;
-						day_Gamsu += 1;
+						day_Gamsu += 2;
 						day_Stress += 2;
 						day_Dirty -= 1;
 					}

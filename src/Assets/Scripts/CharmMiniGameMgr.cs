@@ -60,6 +60,7 @@ public class CharmMiniGameMgr : MonoBehaviour {
 				timer = 0;
 				_timerText.text = string.Format("{0:D2} : {1:d2}", 0, 0);
 				timerStartChk = false;
+				gameEndChk = true;
 				GameEnd();
 				cardCount = 2;
 			}

@@ -249,6 +249,7 @@ public class GM : MonoBehaviour
                 {
                     data_Life++;
                     freeLifeTimer = 180;
+                    DataManager.saveData = true;
                     GamePlayMgr.statResetChk = true;
                 }
                 else
@@ -272,6 +273,7 @@ public class GM : MonoBehaviour
                 {
                     data_Life++;
                     passedTimeSecond -= 180;
+                    DataManager.saveData = true;
                 }
                 else
                 {
