@@ -27,15 +27,15 @@ public static class Program
         string[] words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
         string arg = words.Length > 1 ? words[1].Trim() : "";
         if (words.Length == 0) return true;
-        if (words[0] == "wait")
+        if (words[0] == "wait" && double.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out double seconds))
         {
-            int frames = (int)Math.Round(double.Parse(arg, CultureInfo.InvariantCulture) * 30);
+            int frames = (int)Math.Round(seconds * 30);
             for (int i = 0; i < frames && !Engine.quitRequested; i++) Engine.Frame();
         }
         else if (words[0] == "call") Call(arg);
-        else if (words[0] == "key")
+        else if (words[0] == "key" && Enum.TryParse(arg, out KeyCode key))
         {
-            Engine.keyDown = Enum.Parse<KeyCode>(arg);
+            Engine.keyDown = key;
             Engine.Frame();
         }
         else if (words[0] == "show") Show();
@@ -61,7 +61,7 @@ public static class Program
         int bracket = typeName.IndexOf('[');
         if (bracket >= 0)
         {
-            index = int.Parse(typeName.Substring(bracket + 1).TrimEnd(']'));
+            index = int.TryParse(typeName.Substring(bracket + 1).TrimEnd(']'), out int n) ? n : -1;
             typeName = typeName.Substring(0, bracket);
         }
         Type type = typeof(GM).Assembly.GetTypes().FirstOrDefault(t => t.Name == typeName);
