@@ -121,15 +121,13 @@ public class OptionTests
         }
 
         Away(600);
-        Game.Room("en_US", game.dir);
+        Game.Room("en_US", game.dir).Quit();
         Assert.Equal(14, GM.data_Life);
-        Program.Quit();
 
         // Full again while away: the start keeps it.
         Away(1800);
-        Game.Room("en_US", game.dir);
+        Game.Room("en_US", game.dir).Quit();
         Assert.Equal(20, GM.data_Life);
-        Program.Quit();
         Game.Room("en_US", game.dir);
         Assert.Equal(20, GM.data_Life);
     }
