@@ -96,7 +96,7 @@ public class ArtMiniGameMgr : MonoBehaviour
 
         for (int i = 0; i<16; i++)
         {
-            GameObject target = NGUITools.AddChild(_grid.gameObject, (GameObject)_cardObj);
+            GameObject target = NGUITools.AddChild(_grid.gameObject, _cardObj);
             target.SetActive(true);
             int randomChk1 = UnityEngine.Random.Range(0, CardNumber.Count);
             target.GetComponent<CardObjMgr>().cardNum = CardNumber[randomChk1]+1;

@@ -186,10 +186,9 @@ public class GamePlayMgr : MonoBehaviour
 					reduce_Hyungry += 0.5f;
 					reduce_Stress += 0.5f;
 					reduce_Dirty += 0.5f;
-					int temp1 = ((int)reduce_Hyungry); int temp2 = ((int)reduce_Stress); int temp3 = ((int)reduce_Dirty);
-					_result_text2.text = "- " + temp1;
-					_result_text3.text = "- " + temp2;
-					_result_text4.text = "- " + temp3;
+					_result_text2.text = "- " + (int)reduce_Hyungry;
+					_result_text3.text = "- " + (int)reduce_Stress;
+					_result_text4.text = "- " + (int)reduce_Dirty;
 				}
 
 
@@ -1160,9 +1159,6 @@ public class GamePlayMgr : MonoBehaviour
 
 
 
-	
-	public GamePlayMgr ()
-	{}
 
 
 

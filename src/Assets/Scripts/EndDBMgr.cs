@@ -56,8 +56,6 @@ public class EndDBMgr : MonoBehaviour {
     }
 
     void SaveData() {
-        saveEndDB = new Dictionary<int, EndingInfo>();
-
         saveEndDB = GM.EndDB;
 
         StringBuilder sb = new StringBuilder();
