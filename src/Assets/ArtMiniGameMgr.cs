@@ -46,11 +46,11 @@ public class ArtMiniGameMgr : MonoBehaviour
         if (timerStartChk)
         {
             timer -= Time.deltaTime;
-            int time = (int)timer;
-            int result = time % 60;
-            float tick = (timer - time) * 100f;
-            int tickChk = (int)tick;
-            _timerText.text = string.Format("{0:D2} : {1:d2}", result, tickChk);
+            int intTimer = (int)timer;
+            int sec = intTimer % 60;
+            float centiTimer = (timer - intTimer) * 100f;
+            int centi = (int)centiTimer;
+            _timerText.text = string.Format("{0:D2} : {1:d2}", sec, centi);
 
             if (timer <= 0f)
             {

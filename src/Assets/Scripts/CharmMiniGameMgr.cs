@@ -47,13 +47,13 @@ public class CharmMiniGameMgr : MonoBehaviour {
 
 			int intTimer = (int)timer;
 
-			int hour = intTimer % 60;
+			int sec = intTimer % 60;
 
-			float minTimer = (timer - intTimer) * 100;
+			float centiTimer = (timer - intTimer) * 100;
 
-			int min = (int)minTimer;
+			int centi = (int)centiTimer;
 
-			_timerText.text = string.Format("{0:D2} : {1:d2}", hour, min);
+			_timerText.text = string.Format("{0:D2} : {1:d2}", sec, centi);
 
 			if (timer <= 0)
 			{

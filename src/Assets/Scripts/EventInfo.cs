@@ -4,35 +4,35 @@ using UnityEngine;
 public class EventInfo {
     private int m_nID;
     private int m_nType;
-    private string m_nEvt1_text;
-    private string m_nEvt2_text;
-    private string m_nEvt3_text;
+    private string m_strEvt1_text;
+    private string m_strEvt2_text;
+    private string m_strEvt3_text;
 
-    private string m_nEvt1_1_text;
-    private string m_nEvt1_2_text;
+    private string m_strEvt1_1_text;
+    private string m_strEvt1_2_text;
 
-    private string m_nEvt2_1_text;
-    private string m_nEvt2_2_text;
+    private string m_strEvt2_1_text;
+    private string m_strEvt2_2_text;
 
-    private string m_nEvt3_1_text;
-    private string m_nEvt3_2_text;
+    private string m_strEvt3_1_text;
+    private string m_strEvt3_2_text;
 
-    private string m_nEvt1_result;
-    private string m_nEvt2_result;
+    private string m_strEvt1_result;
+    private string m_strEvt2_result;
 
-    private string m_nEvt3_result1;
-    private string m_nEvt3_result2;
+    private string m_strEvt3_result1;
+    private string m_strEvt3_result2;
 
-    private string m_nEvt1_result_img;
-    private string m_nEvt2_result_img;
+    private string m_strEvt1_result_img;
+    private string m_strEvt2_result_img;
 
-    private string m_nEvt3_result1_img;
-    private string m_nEvt3_result2_img;
+    private string m_strEvt3_result1_img;
+    private string m_strEvt3_result2_img;
 
-    private string m_nEvt1_talk_img;
-    private string m_nEvt2_talk_img;
-    private string m_nEvt3_talk_img;
-    private string m_nEvt4_talk_img;
+    private string m_strEvt1_talk_img;
+    private string m_strEvt2_talk_img;
+    private string m_strEvt3_talk_img;
+    private string m_strEvt4_talk_img;
 
     private int m_nEvt1_reward;
     private int m_nEvt2_reward;
@@ -59,171 +59,171 @@ public class EventInfo {
     }
     public string EVT1_TEXT {
         get {
-            return m_nEvt1_text;
+            return m_strEvt1_text;
         }
         set {
-            m_nEvt1_text = value;
+            m_strEvt1_text = value;
         }
     }
     public string EVT2_TEXT {
         get {
-            return m_nEvt2_text;
+            return m_strEvt2_text;
         }
         set {
-            m_nEvt2_text = value;
+            m_strEvt2_text = value;
         }
     }
     public string EVT3_TEXT {
         get {
-            return m_nEvt3_text;
+            return m_strEvt3_text;
         }
         set {
-            m_nEvt3_text = value;
+            m_strEvt3_text = value;
         }
     }
     public string EVT1_1_TEXT {
         get {
-            return m_nEvt1_1_text;
+            return m_strEvt1_1_text;
         }
         set {
-            m_nEvt1_1_text = value;
+            m_strEvt1_1_text = value;
         }
     }
     public string EVT1_2_TEXT {
         get {
-            return m_nEvt1_2_text;
+            return m_strEvt1_2_text;
         }
         set {
-            m_nEvt1_2_text = value;
+            m_strEvt1_2_text = value;
         }
     }
     public string EVT2_1_TEXT {
         get {
-            return m_nEvt2_1_text;
+            return m_strEvt2_1_text;
         }
         set {
-            m_nEvt2_1_text = value;
+            m_strEvt2_1_text = value;
         }
     }
     public string EVT2_2_TEXT {
         get {
-            return m_nEvt2_2_text;
+            return m_strEvt2_2_text;
         }
         set {
-            m_nEvt2_2_text = value;
+            m_strEvt2_2_text = value;
         }
     }
 
     public string EVT3_1_TEXT {
         get {
-            return m_nEvt3_1_text;
+            return m_strEvt3_1_text;
         }
         set {
-            m_nEvt3_1_text = value;
+            m_strEvt3_1_text = value;
         }
     }
     public string EVT3_2_TEXT {
         get {
-            return m_nEvt3_2_text;
+            return m_strEvt3_2_text;
         }
         set {
-            m_nEvt3_2_text = value;
+            m_strEvt3_2_text = value;
         }
     }
     public string EVT1_RESULT {
         get {
-            return m_nEvt1_result;
+            return m_strEvt1_result;
         }
         set {
-            m_nEvt1_result = value;
+            m_strEvt1_result = value;
         }
     }
     public string EVT2_RESULT {
         get {
-            return m_nEvt2_result;
+            return m_strEvt2_result;
         }
         set {
-            m_nEvt2_result = value;
+            m_strEvt2_result = value;
         }
     }
     public string EVT3_RESULT1 {
         get {
-            return m_nEvt3_result1;
+            return m_strEvt3_result1;
         }
         set {
-            m_nEvt3_result1 = value;
+            m_strEvt3_result1 = value;
         }
     }
     public string EVT3_RESULT2 {
         get {
-            return m_nEvt3_result2;
+            return m_strEvt3_result2;
         }
         set {
-            m_nEvt3_result2 = value;
+            m_strEvt3_result2 = value;
         }
     }
     public string EVT1_RESULT_IMG {
         get {
-            return m_nEvt1_result_img;
+            return m_strEvt1_result_img;
         }
         set {
-            m_nEvt1_result_img = value;
+            m_strEvt1_result_img = value;
         }
     }
     public string EVT2_RESULT_IMG {
         get {
-            return m_nEvt2_result_img;
+            return m_strEvt2_result_img;
         }
         set {
-            m_nEvt2_result_img = value;
+            m_strEvt2_result_img = value;
         }
     }
     public string EVT3_RESULT1_IMG {
         get {
-            return m_nEvt3_result1_img;
+            return m_strEvt3_result1_img;
         }
         set {
-            m_nEvt3_result1_img = value;
+            m_strEvt3_result1_img = value;
         }
     }
     public string EVT3_RESULT2_IMG {
         get {
-            return m_nEvt3_result2_img;
+            return m_strEvt3_result2_img;
         }
         set {
-            m_nEvt3_result2_img = value;
+            m_strEvt3_result2_img = value;
         }
     }
     public string EVT1_TALK_IMG {
         get {
-            return m_nEvt1_talk_img;
+            return m_strEvt1_talk_img;
         }
         set {
-            m_nEvt1_talk_img = value;
+            m_strEvt1_talk_img = value;
         }
     }
     public string EVT2_TALK_IMG {
         get {
-            return m_nEvt2_talk_img;
+            return m_strEvt2_talk_img;
         }
         set {
-            m_nEvt2_talk_img = value;
+            m_strEvt2_talk_img = value;
         }
     }
     public string EVT3_TALK_IMG {
         get {
-            return m_nEvt3_talk_img;
+            return m_strEvt3_talk_img;
         }
         set {
-            m_nEvt3_talk_img = value;
+            m_strEvt3_talk_img = value;
         }
     }
     public string EVT4_TALK_IMG {
         get {
-            return m_nEvt4_talk_img;
+            return m_strEvt4_talk_img;
         }
         set {
-            m_nEvt4_talk_img = value;
+            m_strEvt4_talk_img = value;
         }
     }
     public int EVT1_REWARD {

@@ -105,8 +105,8 @@ public class EventMgr : MonoBehaviour
 
     void EventSetReady()
     {        
-        int eventCount = Random.Range(0, 5);        
-        eventId = EventNum[eventCount];        
+        int eventIndex = Random.Range(0, 5);        
+        eventId = EventNum[eventIndex];        
         Event1_Start();
     }
 

@@ -228,9 +228,9 @@ public class GM : MonoBehaviour
             Localization.language = "Values_zn_hant";
         }
 
-        TimeSpan now = DateTime.UtcNow - lastPlayTime;
+        TimeSpan passed = DateTime.UtcNow - lastPlayTime;
 
-        passedTimeSecond = (int)now.TotalSeconds;
+        passedTimeSecond = (int)passed.TotalSeconds;
     }
 
     // Update is called once per frame
@@ -256,11 +256,11 @@ public class GM : MonoBehaviour
                 {
                     freeLifeTimer -= Time.deltaTime;
 
-                    int sec = (int)freeLifeTimer;
-                    int mins = sec % 60;
-                    int hours = (sec / 60) % 60;
+                    int total = (int)freeLifeTimer;
+                    int secs = total % 60;
+                    int mins = (total / 60) % 60;
 
-                    timeText = string.Format("{0:D2} : {1:D2}", hours, mins);
+                    timeText = string.Format("{0:D2} : {1:D2}", mins, secs);
                 }
             }
         }
