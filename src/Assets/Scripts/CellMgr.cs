@@ -113,8 +113,7 @@ public class CellMgr : MonoBehaviour {
 				_chat2TextObj.GetComponent<UILocalize>().key = "incre";
 				textStr2 = Localization.Get(_chat2TextObj.GetComponent<UILocalize>().key);
 
-				string total = textStr1 + GamePlayMgr.day_Power;
-				ActionMgr.talkStr_power = total;
+				ActionMgr.talkStr_power = textStr1 + GamePlayMgr.day_Power;
 				ActionMgr.talkChk = true;
 			}
 			else if (GamePlayMgr.day_Power < 0)
@@ -124,8 +123,7 @@ public class CellMgr : MonoBehaviour {
 				_chat2TextObj.GetComponent<UILocalize>().key = "decre";
 				textStr2 = Localization.Get(_chat2TextObj.GetComponent<UILocalize>().key);
 
-				string total = textStr1 + GamePlayMgr.day_Power;
-				ActionMgr.talkStr_power = total;
+				ActionMgr.talkStr_power = textStr1 + GamePlayMgr.day_Power;
 				ActionMgr.talkChk = true;
 			}
 
@@ -136,8 +134,7 @@ public class CellMgr : MonoBehaviour {
 				_chat2TextObj.GetComponent<UILocalize>().key = "incre";
 				textStr2 = Localization.Get(_chat2TextObj.GetComponent<UILocalize>().key);
 
-				string total = textStr1 + GamePlayMgr.day_Int;
-				ActionMgr.talkStr_int = total;
+				ActionMgr.talkStr_int = textStr1 + GamePlayMgr.day_Int;
 				ActionMgr.talkChk = true;
 			}
 			else if (GamePlayMgr.day_Int < 0)
@@ -147,8 +144,7 @@ public class CellMgr : MonoBehaviour {
 				_chat2TextObj.GetComponent<UILocalize>().key = "decre";
 				textStr2 = Localization.Get(_chat2TextObj.GetComponent<UILocalize>().key);
 
-				string total = textStr1 + GamePlayMgr.day_Int;
-				ActionMgr.talkStr_int = total;
+				ActionMgr.talkStr_int = textStr1 + GamePlayMgr.day_Int;
 				ActionMgr.talkChk = true;
 			}
 
@@ -159,8 +155,7 @@ public class CellMgr : MonoBehaviour {
 				_chat2TextObj.GetComponent<UILocalize>().key = "incre";
 				textStr2 = Localization.Get(_chat2TextObj.GetComponent<UILocalize>().key);
 
-				string total = textStr1 + GamePlayMgr.day_Gamsu;
-				ActionMgr.talkStr_gamsu = total;
+				ActionMgr.talkStr_gamsu = textStr1 + GamePlayMgr.day_Gamsu;
 				ActionMgr.talkChk = true;
 			}
 			else if (GamePlayMgr.day_Gamsu < 0)
@@ -170,8 +165,7 @@ public class CellMgr : MonoBehaviour {
 				_chat2TextObj.GetComponent<UILocalize>().key = "decre";
 				textStr2 = Localization.Get(_chat2TextObj.GetComponent<UILocalize>().key);
 
-				string total = textStr1 + GamePlayMgr.day_Gamsu;
-				ActionMgr.talkStr_gamsu = total;
+				ActionMgr.talkStr_gamsu = textStr1 + GamePlayMgr.day_Gamsu;
 				ActionMgr.talkChk = true;
 			}
 
@@ -182,8 +176,7 @@ public class CellMgr : MonoBehaviour {
 				_chat2TextObj.GetComponent<UILocalize>().key = "incre";
 				textStr2 = Localization.Get(_chat2TextObj.GetComponent<UILocalize>().key);
 
-				string total = textStr1 + GamePlayMgr.day_Charm;
-				ActionMgr.talkStr_charm = total;
+				ActionMgr.talkStr_charm = textStr1 + GamePlayMgr.day_Charm;
 				ActionMgr.talkChk = true;
 			}
 			else if (GamePlayMgr.day_Charm < 0)
@@ -193,8 +186,7 @@ public class CellMgr : MonoBehaviour {
 				_chat2TextObj.GetComponent<UILocalize>().key = "decre";
 				textStr2 = Localization.Get(_chat2TextObj.GetComponent<UILocalize>().key);
 
-				string total = textStr1 + GamePlayMgr.day_Charm;
-				ActionMgr.talkStr_charm = total;
+				ActionMgr.talkStr_charm = textStr1 + GamePlayMgr.day_Charm;
 				ActionMgr.talkChk = true;
 			}
 			
