@@ -68,5 +68,11 @@ public class MiniGameTests
         Assert.Equal("+ 2", game.Label("_resultPopDapSu"));
         game.Run("wait 5", "call CharmMiniGameMgr.ResultPopClose", "wait 2");
         Assert.Equal("2", game.Label("_CharmText"));
+
+        game.Run("call GamePlayMgr.CharmMiniGame", "wait 8");
+        Assert.Equal(100, CharmMiniGameMgr.BlockObjList.Count);
+        while (CharmMiniGameMgr.BlockObjList.Count > 0) game.Run("call CharmMiniGameMgr.Btn" + (Last() + 1) + "Press");
+        Assert.DoesNotContain("error:", game.Run("call CharmMiniGameMgr.Btn1Press", "wait 0.1"));
+        Assert.Equal("100", game.Label("_goodText"));
     }
 }

@@ -14,11 +14,12 @@ public class OptionTests
     {
         Game game = Game.Room();
         string off = game.Run("call GamePlayMgr.OptionPopOpen", "call GamePlayMgr.SoundOffBtn", "call GamePlayMgr.OptionPopClose",
-            "call ActionMgr.OuterBtnPress", "wait 2", "call ActionMgr.EnterBtnPress", "wait 2");
+            "call ActionMgr.OuterBtnPress", "wait 2", "call ActionMgr.EnterBtnPress", "wait 2", "call ActionMgr.FoodBtnPress", "wait 5");
         Assert.DoesNotContain("sound:", off);
         string on = game.Run("call GamePlayMgr.SoundOnBtn", "wait 0.1");
         Assert.Contains("sound: _enterBgm", on);
         Assert.Contains("sound: _clickEft", on);
+        Assert.DoesNotContain("sound: _resultEft", on);
     }
 
     [Fact]

@@ -35,7 +35,15 @@ public class FadeEffect : MonoBehaviour
     {
         if (faObjDelete)
         {
-            faObjDelete = fadeIn_black;            
+            faObjDelete = false;
+            for (int i = 0; FbObj.Count > i; i++)
+            {
+                if (FbObj[i] != null && FbObj[i].gameObject != null)
+                {
+                    DestroyImmediate(FbObj[i].gameObject);
+                }
+            }
+            FbObj.Clear();
         }
 
         if (fadeOut_black)

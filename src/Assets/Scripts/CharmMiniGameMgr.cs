@@ -114,6 +114,7 @@ public class CharmMiniGameMgr : MonoBehaviour {
 	}
 	void BlockSet()
 	{
+		BlockObjList.Clear();
 		for (int i = 0; i < 100; i++)
 		{
 			GameObject blockObj = NGUITools.AddChild(_grid.gameObject, _blockObj);
@@ -196,7 +197,7 @@ public class CharmMiniGameMgr : MonoBehaviour {
 	}
 	public void Btn1Press()
 	{ 
-		if (keyChk == false && gameEndChk == false)
+		if (keyChk == false && gameEndChk == false && BlockObjList.Count > 0)
 		{
 			if (BlockObjList[BlockObjList.Count - 1].GetComponent<BlockObjMgr>().blockNum == 0)
 			{
@@ -216,7 +217,7 @@ public class CharmMiniGameMgr : MonoBehaviour {
 	}
 	public void Btn2Press()
 	{
-		if (keyChk == false && gameEndChk == false)
+		if (keyChk == false && gameEndChk == false && BlockObjList.Count > 0)
 		{
 			if (BlockObjList[BlockObjList.Count - 1].GetComponent<BlockObjMgr>().blockNum == 1)
 			{
@@ -236,7 +237,7 @@ public class CharmMiniGameMgr : MonoBehaviour {
 	}
 	public void Btn3Press()
 	{
-		if (keyChk == false && gameEndChk == false)
+		if (keyChk == false && gameEndChk == false && BlockObjList.Count > 0)
 		{
 			if (BlockObjList[BlockObjList.Count - 1].GetComponent<BlockObjMgr>().blockNum == 2)
 			{
@@ -256,7 +257,7 @@ public class CharmMiniGameMgr : MonoBehaviour {
 	}
 	public void Btn4Press()
 	{
-		if (keyChk == false && gameEndChk == false)
+		if (keyChk == false && gameEndChk == false && BlockObjList.Count > 0)
 		{
 			if (BlockObjList[BlockObjList.Count - 1].GetComponent<BlockObjMgr>().blockNum == 3)
 			{

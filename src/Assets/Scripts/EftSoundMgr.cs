@@ -97,6 +97,9 @@ public class EftSoundMgr : MonoBehaviour {
                 Count();
             }
         }
+        else {
+            badSound = blockbreakSound = buySound = catSound = clickSound = goodSound = ropeSound = alramSound = swingSound = resultSound = getSound = countSound = false;
+        }
     }
 
     void Bad() {
